@@ -1,6 +1,5 @@
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
-using renmeria.DLL;
 
 namespace renmeria.DLL.Tests;
 
