@@ -33,7 +33,7 @@ namespace renmeria.DLL.Extensions
                     var propValue = propertyInfo?.GetValue(item, null);
 
                     // Nulls become empty strings, so DateTime? values are never formatted by the
-                    // branch below, which checks for plain DateTime only.
+                    // branch below, which checks for plain DateTime only, and a null array is skipped.
                     if (propValue == null)
                         propValue = string.Empty;
 
@@ -43,7 +43,7 @@ namespace renmeria.DLL.Extensions
                         // "Mon 05/02/2024, 14:30".
                         propValue = ((DateTime)propValue).ToString("ddd dd/MM/yyyy, HH:mm") + Environment.NewLine;
                     }
-                    if (propertyInfo?.PropertyType == typeof(DateTime[]) && propValue != null)
+                    if (propertyInfo?.PropertyType == typeof(DateTime[]) && propValue is DateTime[])
                     {
                         propValue = string.Empty;
                         foreach (DateTime dateTime in propertyInfo?.GetValue(item, null) as DateTime[])

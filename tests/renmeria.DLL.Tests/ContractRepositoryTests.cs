@@ -88,7 +88,15 @@ public class ContractRepositoryTests : DatabaseTest
         Assert.Equal(new[] { "Roof", "200" }, sheet.Row(2).CellsUsed().Select(c => c.GetString()));
         Assert.Equal(new[] { "Foundation pit", "600" }, sheet.Row(3).CellsUsed().Select(c => c.GetString()));
         Assert.Equal(3, sheet.LastRowUsed()!.RowNumber());
+
+        System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+        var dates = workbook.AddWorksheet("Dates");
+        dates.AddData(new List<Dated> { new(null), new([new(2024, 2, 5, 14, 30, 0)]) }, request.Columns.Take(1).ToList());
+        Assert.Equal("", dates.Cell(2, 1).GetString());
+        Assert.Equal("Mon 05/02/2024, 14:30" + Environment.NewLine, dates.Cell(3, 1).GetString());
     }
+
+    private record Dated(DateTime[]? Milestone);
 
     [Theory]
     [InlineData("""{ "fieldName": "nothing", "value": "x" }""")]
