@@ -33,7 +33,7 @@ namespace renmeria.DLL.Extensions
                     var propValue = propertyInfo?.GetValue(item, null);
 
                     // Nulls become empty strings, so DateTime? values are never formatted by the
-                    // branch below, which checks for plain DateTime only, and a null array is skipped.
+                    // branch below, which checks for plain DateTime only.
                     if (propValue == null)
                         propValue = string.Empty;
 
