@@ -34,16 +34,15 @@ namespace renmeria.DLL.Repositories
     /// <returns>Entidad</returns>
     Task<TEntity> GetByIdNoTracking(long id);
     /// <summary>
-    /// Takes a collection of identifiers, despite the singular parameter name, and returns the
-    /// matching entities with tracking.
+    /// Takes a collection of identifiers and returns the matching entities with tracking.
     /// </summary>
-    Task<ICollection<TEntity>> GetByListId(ICollection<long> id);
+    Task<ICollection<TEntity>> GetByListId(ICollection<long> ids);
 
     /// <summary>
     /// Same lookup as GetByListId, but the returned entities are not placed in the change tracker,
     /// so edits to them are not picked up by a save.
     /// </summary>
-    Task<ICollection<TEntity>> GetByListIdNoTracking(ICollection<long> id);
+    Task<ICollection<TEntity>> GetByListIdNoTracking(ICollection<long> ids);
 
     /// <summary>
     /// Retorna una lista de registros
@@ -76,8 +75,8 @@ namespace renmeria.DLL.Repositories
     /// <summary>
     /// Actualiza una lista de entidades
     /// </summary>
-    /// <param name="entity">Lista de objetos a actualizar</param>
-    Task UpdateRange(ICollection<TEntity> entity);
+    /// <param name="entities">Lista de objetos a actualizar</param>
+    Task UpdateRange(ICollection<TEntity> entities);
 
     /// <summary>
     /// Elimina una entidad
