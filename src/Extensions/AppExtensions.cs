@@ -16,16 +16,15 @@ namespace renmeria.DLL.Extensions
         public static void AddData<T>(this IXLWorksheet worksheet, List<T> data, List<ColumnRequest> columns)
         {
             int col = 1;
-            var filteredColumn = columns.Where(x => x.ColumnData.IsVisible).ToList();
-            foreach (var column in filteredColumn)
+            var visibleColumns = columns.Where(x => x.ColumnData.IsVisible).ToList();
+            foreach (var column in visibleColumns)
             {
                 //Capitalize the first character to match the property name
-                var caption = char.ToUpper(column.Name[0]) + column.Name.Substring(1);
-                PropertyInfo propertyInfo = typeof(T).GetProperty(caption);
+                var propertyName = char.ToUpper(column.Name[0]) + column.Name.Substring(1);
+                PropertyInfo propertyInfo = typeof(T).GetProperty(propertyName);
 
                 int row = 1;
-                string colName = column.DisplayName;
-                worksheet.Cell(row, col).Value = colName;
+                worksheet.Cell(row, col).Value = column.DisplayName;
 
                 foreach (var item in data)
                 {
@@ -43,10 +42,10 @@ namespace renmeria.DLL.Extensions
                         // "Mon 05/02/2024, 14:30".
                         propValue = ((DateTime)propValue).ToString("ddd dd/MM/yyyy, HH:mm") + Environment.NewLine;
                     }
-                    if (propertyInfo?.PropertyType == typeof(DateTime[]) && propValue is DateTime[])
+                    if (propertyInfo?.PropertyType == typeof(DateTime[]) && propValue is DateTime[] dateTimes)
                     {
                         propValue = string.Empty;
-                        foreach (DateTime dateTime in propertyInfo?.GetValue(item, null) as DateTime[])
+                        foreach (DateTime dateTime in dateTimes)
                         {
                             propValue += dateTime.ToString("ddd dd/MM/yyyy, HH:mm") + Environment.NewLine;
                         }
