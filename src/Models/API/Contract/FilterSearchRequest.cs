@@ -25,9 +25,8 @@ namespace renmeria.DLL.Models.API.Contract
         {
             // Search arrives as a JsonElement after System.Text.Json binding; any other runtime
             // type gives null.
-            if (Search is JsonElement)
+            if (Search is JsonElement jsonElement)
             {
-                JsonElement jsonElement = (JsonElement)Search;
                 if (jsonElement.ValueKind == JsonValueKind.Null)
                 {
                     return null;
