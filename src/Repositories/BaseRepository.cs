@@ -81,7 +81,7 @@ namespace renmeria.DLL.Repositories
         public async Task UpdateRange(ICollection<TEntity> entities)
         {
             _dbSet.UpdateRange(entities);
-            _ = await _context.SaveChangesAsync();
+            await _context.SaveChangesAsync();
         }
 
         public async Task Delete(TEntity entity)
